@@ -21,4 +21,17 @@ namespace Agilent.SAFaultDetectives.TestLib
 		failnodiag = -2, 
 		abort = -3
 	};
+
+	/// <summary>
+	/// The process stages whose limit sets TestUtils.GetProcessStageName names.
+	/// </summary>
+	public enum ProcessStage : int
+	{
+		TOEI = 0, 
+		LFEI = 1, 
+		TOEF = 2, 
+		LFEF = 3, 
+		QC = 4, 
+		FIELD = 5
+	};
 }

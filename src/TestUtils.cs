@@ -13,6 +13,11 @@ namespace Agilent.SAFaultDetectives.TestLib
 	// and others.
 	public class TestUtils
 	{
+		// Test results that Limits returns and PrintUtils compares, tied to the Status enum.
+		public const int TEST_RESULT_PASSED = (int)Status.pass;
+		public const int TEST_RESULT_FAILED = (int)Status.fail;
+		public const int TEST_RESULT_SKIPPED = (int)Status.skip;
+
 		public TestUtils()
 		{
 		}
