@@ -352,9 +352,13 @@ namespace Agilent.SAFaultDetectives.TestLib
 					dBaseUnits = dValue * 0.000001;
 					break;
 				case 'm':
-					// Unlike ConvertFromBaseUnits, "mho" is not excluded here, so it is scaled by
-					// 0.001.
-					if (sUnits == "min")
+					// As in ConvertFromBaseUnits, "mho" is not milli and is returned unchanged.
+					if (sUnits == "mho")
+					{
+						// do not convert mho
+						break;
+					}
+					else if (sUnits == "min")
 					{
 						dBaseUnits = dValue * 60.0;
 					}

@@ -36,9 +36,8 @@ namespace Agilent.SAFaultDetectives.TestLib
 					break;
 				default: firstPart = oneline[0].Trim().ToString(); 
 					// With more than one token, the rest is kept intact after the first token, for
-					// example "a=b=c" gives "a" and "b=c". The offset uses the trimmed first part,
-					// so leading spaces before it shift the cut.
-					lastPart = stringIn.Substring(firstPart.Length+1, stringIn.Length-(firstPart.Length+1)).Trim();
+					// example "a=b=c" gives "a" and "b=c".
+					lastPart = stringIn.Substring(stringIn.IndexOf(token)+1).Trim();
 					break;
 			}
 		} 

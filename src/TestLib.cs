@@ -1125,9 +1125,10 @@ namespace Agilent.SAFaultDetectives.TestLib
 				{
 					//Test skipped - value is below min+delta or above max-delta
 					arrayPassFail[i]="skip";
-					// The overall result is overwritten by each fail or skip, so it reflects the
-					// last non-passing element, not the worst one.
-					result = TestUtils.TEST_RESULT_SKIPPED;
+					// A skip never hides an earlier fail: a failed element leaves the whole result
+					// failed.
+					if (result != TestUtils.TEST_RESULT_FAILED)
+						result = TestUtils.TEST_RESULT_SKIPPED;
 				}
 				else
 				{

@@ -564,10 +564,9 @@ namespace Agilent.SAFaultDetectives.TestLib
 		public static void RemoveItemsFromList(int iStartIndex, ref ArrayList testList)
 		{
 			// This keeps items 0 through iStartIndex; for Count=5, iStartIndex=1 gives 3 removals,
-			// at indexes 3, 2 and 1 in that order. Index 1 is removed and the last item (index 4)
-			// is kept, so the removals work from the back toward the front.
+			// at indexes 4, 3 and 2 in that order, working from the back toward the front.
 			int iRanges = testList.Count - (iStartIndex + 1);
-			for (int i = 0; i < iRanges; i++) testList.RemoveAt(iRanges - i);
+			for (int i = 0; i < iRanges; i++) testList.RemoveAt(iStartIndex + iRanges - i);
 		}
 
 		//-----------------------------------------------------------
