@@ -108,9 +108,8 @@ namespace Agilent.SAFaultDetectives.TestLib
                 {
                     ArrayList rowDataList = new ArrayList();
                     rowDataList = new_csv.GetRowData(keyDataList[j].ToString());
-                    // rowDataList[i] assumes each row has at least as many non-empty cells as
-                    // "Variables" has labels; a shorter row throws.
-                    columnSelections.Add(varList[i], rowDataList[i]);
+                    // A row shorter than "Variables" ended in blank cells, so its missing cells are "".
+                    columnSelections.Add(varList[i], i < rowDataList.Count ? rowDataList[i] : "");
                 }
             }
 
@@ -143,14 +142,13 @@ namespace Agilent.SAFaultDetectives.TestLib
                     ArrayList varsList = new ArrayList();
                     for (int j = 0; j < mLine.Length; j++)
                     {
-                        // Blank cells are dropped, so the values shift left and column positions
-                        // hold only when no cell before them is empty.
-                        if ((key = mLine[j].Trim()) != "")
-                        {
-                            if (key.Substring(0, 1) != csvSeperator.ToString())										
-                                varsList.Add(key);
-                        }
+                        // Blank cells are kept as "", so each value stays under its column label.
+                        if ((key = mLine[j].Trim()) == "" || key.Substring(0, 1) != csvSeperator.ToString())
+                            varsList.Add(key);
                     }
+                    // Trailing blank cells are dropped, so a blank row is still skipped.
+                    while (varsList.Count > 0 && (string)varsList[varsList.Count - 1] == "")
+                        varsList.RemoveAt(varsList.Count - 1);
 
                     // A later row with the same first cell throws ArgumentException from
                     // SortedList.Add.
@@ -179,7 +177,7 @@ namespace Agilent.SAFaultDetectives.TestLib
 
             iIndex = m_drivingdata.FindIndexOfColLabel(cLabel);
             rowList = m_drivingdata.GetRowData(rLabel);
-            sValue = rowList[iIndex].ToString().Trim();
+            sValue = iIndex < rowList.Count ? rowList[iIndex].ToString().Trim() : "";
             // A literal "NA" cell is replaced by ConstValue.NA as text, so the numeric GetData
             // overloads can still parse it.
             if (sValue == "NA")

@@ -101,6 +101,16 @@ namespace Agilent.SAFaultDetectives.TestLib
 			Array arrayDataCol3, Array arrayDataCol4)
 		{
 			string Filename;
+			int len = arrayDataCol1.Length;
+			// All four columns must match in length or nothing is written; the check runs before
+			// any stream is reopened or writer made, so none is left open when it throws.
+			if (arrayDataCol1.Length != arrayDataCol2.Length)
+				throw new Exception(string.Format("Error not same size array {0}, {1}", arrayDataCol1, arrayDataCol2));
+			if (arrayDataCol1.Length != arrayDataCol3.Length)
+				throw new Exception(string.Format("Error not same size array {0}, {1}", arrayDataCol1, arrayDataCol3));
+			if (arrayDataCol1.Length != arrayDataCol4.Length)
+				throw new Exception(string.Format("Error not same size array {0}, {1}", arrayDataCol1, arrayDataCol4));
+
 			if (!fileStream.CanWrite)
 			{
 				Filename = fileStream.Name;
@@ -109,16 +119,6 @@ namespace Agilent.SAFaultDetectives.TestLib
 			}
 
 			StreamWriter streamWriter = new StreamWriter(fileStream);
-			int len = arrayDataCol1.Length;
-			// All four columns must match in length or nothing is written; the check runs after
-			// the writer is made, so that writer is left open when it throws.
-			if (arrayDataCol1.Length != arrayDataCol2.Length)
-				throw new Exception(string.Format("Error not same size array {0}, {1}", arrayDataCol1, arrayDataCol2));
-			if (arrayDataCol1.Length != arrayDataCol3.Length)
-				throw new Exception(string.Format("Error not same size array {0}, {1}", arrayDataCol1, arrayDataCol3));
-			if (arrayDataCol1.Length != arrayDataCol4.Length)
-				throw new Exception(string.Format("Error not same size array {0}, {1}", arrayDataCol1, arrayDataCol4));
-			
 			streamWriter.WriteLine(colDescription);
 			for (int i = 0; i < len; i++)
 				streamWriter.WriteLine(colFormat, arrayDataCol1.GetValue(i), 
@@ -200,9 +200,8 @@ namespace Agilent.SAFaultDetectives.TestLib
 				while(sr.Peek() != -1)
 				{
 					string aLine = sr.ReadLine();
-					// The test comes before Trim, so a line of only spaces passes and is stored as
-					// an empty string; removeBlankLine itself is never read.
-					if (aLine != "")
+					// With removeBlankLine, empty and whitespace-only lines are both dropped.
+					if (!removeBlankLine || aLine.Trim() != "")
 						oArray.Add(aLine.Trim());
 				}
 			}
@@ -284,6 +283,7 @@ namespace Agilent.SAFaultDetectives.TestLib
 			string tmpDestPath = "";
 			string tmpDestFile = "";
 			string tmpSrcFile = "";
+			if (!destPath.EndsWith("\\")) destPath += "\\";
             
 			if (!Directory.Exists(destPath))
 				Directory.CreateDirectory(destPath);
@@ -298,8 +298,7 @@ namespace Agilent.SAFaultDetectives.TestLib
 					{
 						if (recursive)
 						{
-							// Paths are joined by plain concatenation, so destPath must end in a
-							// backslash or names run together.
+							// destPath ends in a backslash (see the top), so names join cleanly.
 							tmpDestPath = string.Format("{0}{1}\\",destPath, fsiEntry.Name);
 							DirectoryInfo diNext = new DirectoryInfo(string.Format("{0}\\{1}\\", diStart.FullName, fsiEntry.Name));
 							CopyDirectory(diNext, tmpDestPath, recursive);
@@ -308,9 +307,8 @@ namespace Agilent.SAFaultDetectives.TestLib
 					else
 					{
 						tmpDestFile = destPath + fsiEntry.Name;
-						// FullName of a DirectoryInfo built with a trailing backslash keeps it, as
-						// the recursive call's does; a top-level diStart needs one too.
-						tmpSrcFile = diStart.FullName + fsiEntry.Name;
+						// The entry's own full name, so diStart needs no trailing backslash.
+						tmpSrcFile = fsiEntry.FullName;
 						// The true argument overwrites files already at the destination.
 						System.IO.File.Copy(tmpSrcFile, tmpDestFile, true);
 					}

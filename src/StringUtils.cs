@@ -55,21 +55,27 @@ namespace Agilent.SAFaultDetectives.TestLib
 				FileStream fin = new FileStream(source, 
 					FileMode.Open, FileAccess.Read, FileShare.Read);
 				StreamReader reader = new StreamReader(fin);
-				s = reader.ReadLine();
-				while (s != null)
+				try
 				{
-					// In file mode each line is tested alone and whole matching lines are
-					// returned; the regex is rebuilt for each line.
-					Regex regex = new Regex(pattern, RegexOptions.Multiline);
-					MatchCollection results = regex.Matches(s);
-					if (results.Count > 0)
-					{
-						aStr.Add(s);
-					}
 					s = reader.ReadLine();
+					while (s != null)
+					{
+						// In file mode each line is tested alone and whole matching lines are
+						// returned; the regex is rebuilt for each line.
+						Regex regex = new Regex(pattern, RegexOptions.Multiline);
+						MatchCollection results = regex.Matches(s);
+						if (results.Count > 0)
+						{
+							aStr.Add(s);
+						}
+						s = reader.ReadLine();
+					}
 				}
-				reader.Close();
-				fin.Close();
+				finally
+				{
+					reader.Close();
+					fin.Close();
+				}
 			}
 			else
 			{

@@ -34,9 +34,9 @@ namespace Agilent.SAFaultDetectives.TestLib
 			string retvalue = null;
 
 			string envfilename = GetEnvFileName();
-			// A null name falls back to "env.txt" in the working directory; the initial "" does
-			// not fall back and fails as a file name.
-			if (envfilename == null) envfilename = "env.txt";
+			// A null or empty name (no TestEnv constructed yet) falls back to "env.txt" in the
+			// working directory.
+			if (envfilename == null || envfilename == "") envfilename = "env.txt";
 
 			retvalue = TestUtils.ReadFileInfo(envfilename, requestedParameter); 
 			return retvalue;

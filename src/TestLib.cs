@@ -132,9 +132,7 @@ namespace Agilent.SAFaultDetectives.TestLib
 						{
 							sw.WriteLine(String.Format("\t{0}", "Plausible Diagnose Index: " + plausible.Index));
 							sw.WriteLine(String.Format("\t{0}", "Component: " + plausible.CompName));
-							// The "{0:f2}" here formats an already concatenated string, so the
-							// score is written with its default number format, not two decimals.
-							sw.WriteLine(String.Format("\t{0:f2}%","Score: " + plausible.Score));
+							sw.WriteLine(String.Format("\t{0}{1:f2}%","Score: ", plausible.Score));
 							sw.WriteLine(String.Format("\t{0}", "Details: " + plausible.Details));
 							sw.WriteLine();
 						}

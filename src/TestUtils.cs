@@ -337,10 +337,10 @@ namespace Agilent.SAFaultDetectives.TestLib
 			finally
 			{
 				if (fstr != null) fstr.Close();
+				// The temp stream must be closed before the copy or delete below can open the file,
+				// and when reading fails.
+				if (fstrTemp != null) fstrTemp.Close();
 			}
-			
-			// The temp stream must be closed before the copy or delete below can open the file.
-			if (fstrTemp != null) fstrTemp.Close();
 
 			if (!found)
 			{

@@ -32,6 +32,9 @@ public class FileTests
 		FileUtils.CopyDirectory(new DirectoryInfo(dir), copy, true);
 		Assert.Equal(new object[] {"a.txt"}, FileUtils.GetAllTextFilesFromDirectory(copy).ToArray());
 		Assert.Equal(new object[] {"x", "y"}, FileUtils.ReadFile(copy + @"sub\b.txt", true).ToArray());
+		FileUtils.CopyDirectory(new DirectoryInfo(root + @"\files"), root + @"\copy2", true);
+		Assert.Equal(new object[] {"x", "y"}, FileUtils.ReadFile(root + @"\copy2\sub\b.txt", true).ToArray());
+		Assert.Equal(new object[] {"a.txt"}, FileUtils.GetAllTextFilesFromDirectory(root + @"\copy2\").ToArray());
 		FileUtils.RemoveFile(copy + "a.txt");
 		FileUtils.RemoveFile(copy + "none.txt");
 		Assert.Empty(FileUtils.GetAllTextFilesFromDirectory(copy));

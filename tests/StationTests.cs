@@ -14,7 +14,8 @@ public class StationTests
 		File.WriteAllLines(file, new string[] {
 			"Variables,Min,Count,Enabled,Name,Points",
 			"Gain,NA,3,true,Gain test,1;2.5",
-			"Noise,-140,4,false,Noise test,a; b"});
+			"Noise,-140,4,false,Noise test,a; b",
+			"Spur,,5,true,,"});
 		CSVDrivingData data = new CSVDrivingData(file);
 		double d; int n; bool b; string s; ArrayList list; double[] points; string[] names;
 		data.GetData("Gain", "Min", out d);
@@ -28,7 +29,10 @@ public class StationTests
 		Assert.Equal(new object[] {"a", "b"}, list.ToArray());
 		Assert.Equal(new string[] {"a", "b"}, names);
 		Assert.Equal(new double[] {1, 2.5}, points);
-		Assert.Equal(new object[] {"Gain", "Noise"}, data.GetKeyDataList().ToArray());
+		data.GetData("Spur", "Count", out n);
+		data.GetData("Spur", "Name", out s);
+		Assert.Equal(new object[] {5, ""}, new object[] {n, s});
+		Assert.Equal(new object[] {"Gain", "Noise", "Spur"}, data.GetKeyDataList().ToArray());
 		Assert.Contains(file, Assert.Throws<ArgumentException>(() => data.GetData("Gain", "Max", out s)).Message);
 
 		DrivingDataCollection collection = new DrivingDataCollection();
