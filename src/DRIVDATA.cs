@@ -108,8 +108,10 @@ namespace Agilent.SAFaultDetectives.TestLib
                 {
                     ArrayList rowDataList = new ArrayList();
                     rowDataList = new_csv.GetRowData(keyDataList[j].ToString());
-                    // A row shorter than "Variables" ended in blank cells, so its missing cells are "".
-                    columnSelections.Add(varList[i], i < rowDataList.Count ? rowDataList[i] : "");
+                    // A row shorter than "Variables" ended in blank cells, so it is filled out with "".
+                    while (rowDataList.Count < varList.Count)
+                        rowDataList.Add("");
+                    columnSelections.Add(varList[i], rowDataList[i]);
                 }
             }
 
@@ -177,7 +179,7 @@ namespace Agilent.SAFaultDetectives.TestLib
 
             iIndex = m_drivingdata.FindIndexOfColLabel(cLabel);
             rowList = m_drivingdata.GetRowData(rLabel);
-            sValue = iIndex < rowList.Count ? rowList[iIndex].ToString().Trim() : "";
+            sValue = rowList[iIndex].ToString().Trim();
             // A literal "NA" cell is replaced by ConstValue.NA as text, so the numeric GetData
             // overloads can still parse it.
             if (sValue == "NA")
