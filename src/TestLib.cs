@@ -510,9 +510,9 @@ namespace Agilent.SAFaultDetectives.TestLib
 			for(int j=0; j<theResult.Count; j++)
 			{
 				ResultSet r = theResult.GetResult(j);
-				// Result sets with status 0 are left out entirely, together with all of their
+				// Skipped result sets are left out entirely, together with all of their
 				// items.
-				if( r.ResultSetStatus != 0)
+				if( r.ResultSetStatus != (int)Status.skip)
 				{
 					foreach(Item i in r)
 					{
@@ -532,8 +532,8 @@ namespace Agilent.SAFaultDetectives.TestLib
 			for(int j=0; j<theResult.Count; j++)
 			{
 				ResultSet r = theResult.GetResult(j);
-				// Result sets with status 0 or -3 are left out.
-				if( r.ResultSetStatus != 0 && r.ResultSetStatus != -3)
+				// Skipped and aborted result sets are left out.
+				if( r.ResultSetStatus != (int)Status.skip && r.ResultSetStatus != (int)Status.abort)
 				{
 					foreach(Item i in r)
 					{
@@ -1111,8 +1111,8 @@ namespace Agilent.SAFaultDetectives.TestLib
 				{
 					arrayPassFail[i]="NA";
 				}
-				else if ( (value < min - uncert && min != 99999)    
-					|| (value > max + uncert && max != 99999) )
+				else if ( (value < min - uncert && min != PromoteToDouble(ConstValue.NA))    
+					|| (value > max + uncert && max != PromoteToDouble(ConstValue.NA)) )
 				{
 					//Test fail value is below min-delta or above max-delta
 					arrayPassFail[i]="fail";
@@ -1159,8 +1159,8 @@ namespace Agilent.SAFaultDetectives.TestLib
 				uncert=Math.Abs(uncert);
 
 			//Test if limits are NA or value is NA then: skip the test
-			if ( (value < min - uncert && min != 99999)    
-				|| (value > max + uncert && max != 99999) )
+			if ( (value < min - uncert && min != PromoteToDouble(ConstValue.NA))    
+				|| (value > max + uncert && max != PromoteToDouble(ConstValue.NA)) )
 			{
 				//Test fail value is below min-delta or above max-delta
 				result = TestUtils.TEST_RESULT_FAILED;
