@@ -223,7 +223,7 @@ namespace Agilent.SAFaultDetectives.TestLib
             string[] splitStr = tmpStr.Split(';');
             aValues = new ArrayList();
             for (int i = 0; i < splitStr.Length; i++)
-                aValues.Add(splitStr[i].ToString().Trim());
+                aValues.Add(splitStr[i].Trim());
         }
 
         public void GetData(string rLabel, string cLabel, out string[] vsValues)
@@ -232,7 +232,7 @@ namespace Agilent.SAFaultDetectives.TestLib
             string[] splitStr = tmpStr.Split(';');
             vsValues = new string[splitStr.Length];
             for (int i = 0; i < splitStr.Length; i++)
-                vsValues.SetValue(splitStr[i].ToString().Trim(), i);
+                vsValues.SetValue(splitStr[i].Trim(), i);
         }
 
         public void GetData(string rLabel, string cLabel, out double[] vdValues)

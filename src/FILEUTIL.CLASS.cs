@@ -339,7 +339,7 @@ namespace Agilent.SAFaultDetectives.TestLib
 
 			for (int i = 0; i < fileArray.Length; i++)
 			{
-				file = (FileInfo) fileArray[i];
+				file = fileArray[i];
 				fileNames.Add(file.Name);
 			}
 			return fileNames;

@@ -29,12 +29,12 @@ namespace Agilent.SAFaultDetectives.TestLib
 			string[] oneline = stringIn.Split(token);
 			switch (oneline.Length)
 			{
-				case 1: firstPart = oneline[0].Trim().ToString();
+				case 1: firstPart = oneline[0].Trim();
 					break;
-				case 2: firstPart = oneline[0].Trim().ToString(); 
-					lastPart = oneline[1].Trim().ToString();
+				case 2: firstPart = oneline[0].Trim(); 
+					lastPart = oneline[1].Trim();
 					break;
-				default: firstPart = oneline[0].Trim().ToString(); 
+				default: firstPart = oneline[0].Trim(); 
 					// With more than one token, the rest is kept intact after the first token, for
 					// example "a=b=c" gives "a" and "b=c".
 					lastPart = stringIn.Substring(stringIn.IndexOf(token)+1).Trim();

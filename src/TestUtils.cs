@@ -550,9 +550,9 @@ namespace Agilent.SAFaultDetectives.TestLib
 				// "exist".
 				aVal = val.Split(cDelimiter);
 				//only the first is supposed to be the matching
-				if (sourceList.Contains(aVal[0].ToString()))
+				if (sourceList.Contains(aVal[0]))
 				{
-					resultList.Add(aVal[0].ToString());
+					resultList.Add(aVal[0]);
 				}
 			}
 			return resultList;
