@@ -82,9 +82,8 @@ namespace Agilent.SAFaultDetectives.TestLib
 
         protected BaseCSV GetCSVData(string filename)
         {
-            SortedList slist = new SortedList();
             ArrayList keyList = new ArrayList();
-            slist = this.ReadCSVFile(filename, ref keyList);
+            SortedList slist = this.ReadCSVFile(filename, ref keyList);
 
             BaseCSV  new_csv = new BaseCSV();
             // Clones keep the parsed lists separate from the locals built here, though the row
@@ -106,8 +105,7 @@ namespace Agilent.SAFaultDetectives.TestLib
             {
                 for (int j = 0; j < keyDataList.Count; j++)
                 {
-                    ArrayList rowDataList = new ArrayList();
-                    rowDataList = new_csv.GetRowData(keyDataList[j].ToString());
+                    ArrayList rowDataList = new_csv.GetRowData(keyDataList[j].ToString());
                     // A row shorter than "Variables" ended in blank cells, so it is filled out with "".
                     while (rowDataList.Count < varList.Count)
                         rowDataList.Add("");
@@ -175,7 +173,7 @@ namespace Agilent.SAFaultDetectives.TestLib
         {
             string sValue = "";
             int iIndex;
-            ArrayList rowList = new ArrayList();
+            ArrayList rowList;
 
             iIndex = m_drivingdata.FindIndexOfColLabel(cLabel);
             rowList = m_drivingdata.GetRowData(rLabel);
@@ -316,8 +314,7 @@ namespace Agilent.SAFaultDetectives.TestLib
             /// </summary>
             public ArrayList GetRowData(string rowName)
             {
-                ArrayList rowData = new ArrayList();
-                rowData = (ArrayList)m_dataRows[rowName];
+                ArrayList rowData = (ArrayList)m_dataRows[rowName];
 
                 if (rowData == null)
                     throw new ArgumentException(string.Format("Could not find row '{0}' in {1}", rowName, this.m_filename));
@@ -327,8 +324,7 @@ namespace Agilent.SAFaultDetectives.TestLib
 
             public ArrayList GetColData(string colName)
             {
-                ArrayList colData = new ArrayList();
-                colData = (ArrayList)m_dataCols[colName];
+                ArrayList colData = (ArrayList)m_dataCols[colName];
 
                 if (colData == null)
                     throw new ArgumentException(string.Format("Could not find column '{0}' in {1}", colName, this.m_filename));

@@ -38,8 +38,7 @@ namespace Agilent.SAFaultDetectives.TestLib
 		{
 			// A DiagNum that was never added returns null here, not an exception. Callers that go
 			// on to touch members of the result will then fail.
-			Diagnose newDiagnose = (Diagnose)m_diagnose[diagNum];
-			return newDiagnose;
+			return (Diagnose)m_diagnose[diagNum];
 		}
 
 		/// <summary>
@@ -88,8 +87,7 @@ namespace Agilent.SAFaultDetectives.TestLib
 				// components writes no line at all.
 				for(int i = 1; i<=numDiags; i++)
 				{
-					Diagnose diag = new Diagnose();
-					diag = GetDiagnose( i );
+					Diagnose diag = GetDiagnose( i );
 					foreach(Compnt comp in diag.m_components)
 					{
 						sw.WriteLine(String.Format("{0:f2}|{1}|{2}|",diag.Score,comp.CompName,comp.CompComment));
@@ -112,8 +110,7 @@ namespace Agilent.SAFaultDetectives.TestLib
 				sw.WriteLine();
 				for(int i = 1; i <= numDiags ; i++)
 				{
-					Diagnose diag = new Diagnose();
-					diag = GetDiagnose( i );
+					Diagnose diag = GetDiagnose( i );
 
 					//Skip to print details of diagnose if there are no details.
 					if (diag.m_plausibles.Count <= 0) continue;
@@ -163,9 +160,8 @@ namespace Agilent.SAFaultDetectives.TestLib
 			string s2="";
 			string s3="";
 			string s4="";
-			Diagnose diag = new Diagnose();
 			// Throws NullReferenceException on the next line if diagNum was never added.
-			diag = (Diagnose)m_diagnose[diagNum];
+			Diagnose diag = (Diagnose)m_diagnose[diagNum];
 			scoreComp = diag.Score;
 			
 			foreach(Compnt comp in diag.m_components)

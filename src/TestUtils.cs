@@ -25,35 +25,27 @@ namespace Agilent.SAFaultDetectives.TestLib
 		// Get the name of directory where the DUT log file must reside
 		public static string GetDutDirectory()
 		{
-			string sDir = "";
 			// TestEnv must be constructed first; until then the startup path is empty and every
 			// directory here resolves to a root-relative "\dut\" style path.
-			sDir = TestEnv.GetStartupPath() + @"\dut\";
-			return sDir;
+			return TestEnv.GetStartupPath() + @"\dut\";
 		}
 
 		// Get the name of directory where the FDM class library, JSP, and css files must reside
 		public static string GetFDMDirectory()
 		{
-			string sDir = "";
-			sDir = TestEnv.GetStartupPath() + @"\fdm\";
-			return sDir;
+			return TestEnv.GetStartupPath() + @"\fdm\";
 		}
 
 		// Get the name of directory where the CSV files must reside
 		public static string GetCSVDirectory()
 		{
-			string sDir = "";
-			sDir = TestEnv.GetStartupPath() + @"\csv\";
-			return sDir;
+			return TestEnv.GetStartupPath() + @"\csv\";
 		} 
 
 		// Get the name of directory where the configuration file must reside
 		public static string GetConfigDirectory()
 		{
-			string sDir = "";
-			sDir = TestEnv.GetStartupPath() + @"\config\";
-			return sDir;
+			return TestEnv.GetStartupPath() + @"\config\";
 		}
 
 		// Get the default configuration file
@@ -108,7 +100,7 @@ namespace Agilent.SAFaultDetectives.TestLib
 		// repective to each factory config.
 		public static ArrayList GetCSVTestList(string factConfig)
 		{
-			ArrayList testList = new ArrayList();
+			ArrayList testList;
 			
 			string device = TestUtils.GetDevFamilyFromConfigFile();
 			// The column name is built from the factory config, so "X" requests the "X Test List"
@@ -125,14 +117,13 @@ namespace Agilent.SAFaultDetectives.TestLib
 		// Get CSV data filtered by requestData.
 		public static ArrayList GetCSVTestListItem(string requestData) 
 		{
-			ArrayList testList = new ArrayList();
+			ArrayList testList;
 
 			string csvFileName = GetCSVFileName("TestList");
 			string deviceName = GetDevFamilyFromConfigFile();
-			string request = requestData;
 
 			CSVDrivingData csvData = new CSVDrivingData(csvFileName);
-			csvData.GetData(deviceName, request, out testList);
+			csvData.GetData(deviceName, requestData, out testList);
 			csvData.Clear();
 
 			return testList;
@@ -140,7 +131,7 @@ namespace Agilent.SAFaultDetectives.TestLib
  
 		public static void ValidateDevFamily(string devFamily)
 		{
-			ArrayList list = new ArrayList();
+			ArrayList list;
 			string csvFileName = GetCSVFileName("TestList");
 			CSVDrivingData csvData = new CSVDrivingData(csvFileName);
 			csvData.GetData("Family Names", "Device List", out list); 
@@ -167,11 +158,10 @@ namespace Agilent.SAFaultDetectives.TestLib
 			string csvFileName = GetCSVFileName("Application");
 			CSVDrivingData csvData = new CSVDrivingData(csvFileName);
 			string modelName = TestUtils.ReadConfigInfo("Model");
-			string request = requestParameter;
 			
 			// The row is the configured "Model" value, not the family, so each model can return a
 			// different value.
-			csvData.GetData(modelName, request, out theValue);
+			csvData.GetData(modelName, requestParameter, out theValue);
 			csvData.Clear();
 			return theValue;
 		}
@@ -179,8 +169,7 @@ namespace Agilent.SAFaultDetectives.TestLib
 		// Get parameter value included with hardware revision that is filtered by the designated product model
 		public static string GetCSVApplicationItem(string requestParameter, bool bIncludeHwRev) 
 		{
-			string theValue = null;
-			theValue = GetCSVApplicationItem(requestParameter);
+			string theValue = GetCSVApplicationItem(requestParameter);
 			if (bIncludeHwRev)
 			{
 				string hwRev = TestUtils.ReadConfigInfo("Hardware Revision");
@@ -504,7 +493,7 @@ namespace Agilent.SAFaultDetectives.TestLib
 			int iCount = 0;
 			foreach (string keyModel in keyList)
 			{
-				ArrayList aData = new ArrayList();
+				ArrayList aData;
 				csvData.GetData(keyModel, searchCol, out aData);
 
 				// "STD" in the first cell marks a key that always matches, whatever the source.
