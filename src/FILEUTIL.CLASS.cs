@@ -228,12 +228,12 @@ namespace Agilent.SAFaultDetectives.TestLib
 		public static string ReadTextFile(string filename)
 		{
 			string sText = "";
-			StreamReader tmpObj = null;
+			StreamReader reader = null;
 
 			try
 			{
-				tmpObj = System.IO.File.OpenText(filename);
-				sText = tmpObj.ReadToEnd();
+				reader = System.IO.File.OpenText(filename);
+				sText = reader.ReadToEnd();
 			}
 			catch
 			{
@@ -243,8 +243,8 @@ namespace Agilent.SAFaultDetectives.TestLib
 			}
 			finally
 			{
-				if (tmpObj != null)
-					tmpObj.Close();
+				if (reader != null)
+					reader.Close();
 			}
 
 			return sText;

@@ -188,20 +188,20 @@ namespace Agilent.SAFaultDetectives.TestLib
 
 		public static string ConvertCollectionToDelimeterString(ICollection theCollection, char delimeter)
 		{
-			string s1 = "";
-			foreach (string s2 in theCollection)
+			string result = "";
+			foreach (string element in theCollection)
 			{
 				// The delimiter is rejected inside elements so that splitting the result gives
 				// back the same items.
-				if (s2.IndexOf(delimeter) >= 0)
+				if (element.IndexOf(delimeter) >= 0)
 				{
 					throw new ArgumentException("Can not have a delimeter character in an element of the array."); // An element had the delimeter in it. 
 				}
-				s1 = s1 + s2 + delimeter;
+				result = result + element + delimeter;
 			}
 			// TrimEnd removes every trailing delimiter, including the one that ends an empty last
 			// element.
-			return s1.TrimEnd(delimeter);
+			return result.TrimEnd(delimeter);
 
 		}
 		//-----------------------------------------------------------
